@@ -1,0 +1,5 @@
+using Volo.Abp.Modularity;
+
+namespace QuaviNia.XTime.DouYin.API;
+
+public class APIApplicationContractsModule : AbpModule;

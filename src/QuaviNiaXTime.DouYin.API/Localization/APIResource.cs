@@ -1,0 +1,3 @@
+namespace QuaviNia.XTime.DouYin.API.Localization;
+
+public class APIResource;

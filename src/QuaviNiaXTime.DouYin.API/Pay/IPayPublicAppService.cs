@@ -1,0 +1,3 @@
+namespace QuaviNia.XTime.DouYin.API.Pay;
+
+public interface IPayPublicAppService;
