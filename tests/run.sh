@@ -7,4 +7,8 @@ check() { if [[ $2 =~ $3 ]]; then ((p++)); else ((f++)); echo "FAIL $1: $2"; fi;
 g() { curl -s "$u/api/douyin-api/public/users/$1?ApplicationClientId=$a&Code=abc$2"; }
 check open-id "$(g open-id)" '"openId":"[0-9A-F]{64}"'
 check user-info "$(g user-info '&Inviter=u1' | grep -o '"id":"[^"]*"') $(g user-info)" '^("id":"[-0-9a-f]{36}") \{\1,'
+t() { curl -s -w ' %{http_code}' -d grant_type=DouYinMiniProgramGrantType "$@" $u/connect/token; }
+check token "$(t -d code=abc -d clientId=$a)" '"access_token": "[^"]+".* 200$'
+check token-no-client "$(t -d code=abc -d clientId=)" ' 500$'
+check token-no-code "$(t -d code= -d clientId=$a)" '抖音快捷登录失败GetUser:.* 400$'
 echo "$p passed, $f failed"; exit $((f > 0))
