@@ -6,7 +6,7 @@ for i in {1..60}; do curl -s $u >/dev/null && break; sleep 1; done
 check() { if [[ $2 =~ $3 ]]; then ((p++)); else ((f++)); echo "FAIL $1: $2"; fi; }
 g() { curl -s "$u/api/douyin-api/public/users/$1?ApplicationClientId=$a&Code=abc$2"; }
 check open-id "$(g open-id)" '"openId":"[0-9A-F]{64}"'
-check user-info "$(g user-info '&Inviter=u1' | grep -o '"id":"[^"]*"') $(g user-info)" '^("id":"[-0-9a-f]{36}") \{\1,'
+check user-info "$(g user-info '&Inviter=u1' | grep -o '"id":"[^"]*"') $(g user-info)" '^("id":"[-0-9a-f]{36}") \{\1,[^,]+$'
 t() { curl -s -w ' %{http_code}' -d grant_type=DouYinMiniProgramGrantType "$@" $u/connect/token; }
 check token "$(t -d code=abc -d clientId=$a)" '"access_token": "[^"]+".* 200$'
 check token-no-client "$(t -d code=abc -d clientId=)" ' 500$'

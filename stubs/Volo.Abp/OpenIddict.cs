@@ -18,6 +18,13 @@ namespace Volo.Abp.Identity
     {
         public IdentityUser(Guid id, string userName, string email) : base(userName) => (Id, Email) = (id, email);
     }
+
+    public class IdentityUserDto
+    {
+        public Guid Id { get; set; }
+
+        public string UserName { get; set; }
+    }
 }
 
 namespace Volo.Abp.OpenIddict

@@ -40,7 +40,10 @@ public class UsersPublicAppService(IConfiguration configuration, UserManager<Ide
         {
             user = new IdentityUser(Guid.NewGuid(), openId, null);
 
-            await userManager.CreateAsync(user).ConfigureAwait(false);
+            if (!(await userManager.CreateAsync(user).ConfigureAwait(false)).Succeeded)
+            {
+                return null;
+            }
 
             if (!string.IsNullOrEmpty(input.Inviter))
             {

@@ -31,8 +31,10 @@ public class UsersPublicController:APIController
 
     [HttpGet]
     [Route("user-info")]
-    public async Task<IdentityUser> GetDouYinUser(GetDouYinUserRequestDto input)
+    public async Task<IdentityUserDto> GetDouYinUser(GetDouYinUserRequestDto input)
     {
-        return await _usersPublicAppService.GetDouYinUser(input).ConfigureAwait(false);
+        var user = await _usersPublicAppService.GetDouYinUser(input).ConfigureAwait(false);
+
+        return user == null ? null : new IdentityUserDto { Id = user.Id, UserName = user.UserName };
     }
 }
