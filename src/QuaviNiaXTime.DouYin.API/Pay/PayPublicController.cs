@@ -1,8 +1,7 @@
-using QuaviNia.XTime.DouYin.API.Pay;
 using Microsoft.AspNetCore.Mvc;
 using Volo.Abp;
 
-namespace QuaviNia.XTime.DouYin.API.QRCode;
+namespace QuaviNia.XTime.DouYin.API.Pay;
 
 [RemoteService(IsEnabled = true, Name = "API")]
 [Area("aPI")]
