@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using OpenIddict.Abstractions;
 using OpenIddict.Server.AspNetCore;
 using Volo.Abp.DependencyInjection;
-using Volo.Abp.Identity;
 using Volo.Abp.OpenIddict.Controllers;
 using Volo.Abp.OpenIddict.ExtensionGrantTypes;
 using QuaviNia.XTime.DouYin.API.User;
@@ -38,15 +37,11 @@ public class DouYinMiniProgramTokenExtensionGrant : AbpOpenIdDictControllerBase,
     {
         var code = context.Request?.GetParameter("code").ToString();
 
-        var clientId = context.Request?.GetParameter("client_id").ToString();
-
         var inviter = context.Request?.GetParameter("inviter").ToString();
         
         var applicationClientId = context.Request?.GetParameter("clientId").ToString();
 
-        Guid guidApplication = Guid.Empty;
-
-        Guid.TryParse(applicationClientId, out guidApplication);
+        Guid.TryParse(applicationClientId, out var guidApplication);
 
         if (guidApplication == Guid.Empty)
         {
@@ -55,8 +50,6 @@ public class DouYinMiniProgramTokenExtensionGrant : AbpOpenIdDictControllerBase,
 
         try
         {
-            IdentityUser iUser = null;
-
             var user = await _usersPublicAppService
                 .GetDouYinUser(new GetDouYinUserRequestDto()
                 {
@@ -76,9 +69,7 @@ public class DouYinMiniProgramTokenExtensionGrant : AbpOpenIdDictControllerBase,
                         }));
             }
 
-            iUser = user;
-
-            var principal = await _grantPublicAppService.CreateUserPrincipal(iUser, "USLOGININFO")
+            var principal = await _grantPublicAppService.CreateUserPrincipal(user, "USLOGININFO")
                 .ConfigureAwait(false);
 
             principal.SetScopes(context.Request.GetScopes());
@@ -91,7 +82,7 @@ public class DouYinMiniProgramTokenExtensionGrant : AbpOpenIdDictControllerBase,
                 principal,
                 OpenIddictServerAspNetCoreDefaults.AuthenticationScheme);
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             return Forbid(
                 authenticationSchemes: OpenIddictServerAspNetCoreDefaults.AuthenticationScheme,
